@@ -17,29 +17,31 @@ namespace SERP.Portal.ImageCommon.Tests
 			return new ServiceCollection().AddLogging().RegisterPortalImageThumbnailGeneratorComponents(configuration).BuildServiceProvider().CreateScope().ServiceProvider;
 		}
 
-		private readonly INodeImageThumbnailProcessor _processor = BuildProvider("--FileSettings:StoragePath=/srv/files").GetRequiredService<INodeImageThumbnailProcessor>();
+		private readonly IServiceProvider _provider = BuildProvider("--FileSettings:StoragePath=/srv/files");
+
+		private INodeImageThumbnailProcessor Processor => _provider.GetRequiredService<INodeImageThumbnailProcessor>();
 
 		[Fact]
 		public void RegistersThePortalSettingsOverTheBaseOnes()
 		{
-			var thumbnailConfiguration = BuildProvider("--FileSettings:StoragePath=/srv/files").GetRequiredService<ThumbnailConfiguration>();
+			var thumbnailConfiguration = _provider.GetRequiredService<ThumbnailConfiguration>();
 			Assert.Equal("/srv/files\\thumbnails", thumbnailConfiguration.OutputFolder);
 			Assert.Equal(new[] { PortalConstants.ThumbnailProfileXs, PortalConstants.ThumbnailProfileSm, PortalConstants.ThumbnailProfileMd, PortalConstants.ThumbnailProfileLg, PortalConstants.ThumbnailProfileXl, PortalConstants.ThumbnailProfilePortrait }, thumbnailConfiguration.Profiles);
-			Assert.IsType<NewsNodeImageThumbnailProcessor>(_processor);
+			Assert.IsType<NewsNodeImageThumbnailProcessor>(Processor);
 			Assert.Throws<NullReferenceException>(() => BuildProvider());
 		}
 
 		[Fact]
 		public void ThumbnailUrlIsOnTheImageHostInTheImageFolder()
 		{
-			Assert.Equal("http://cdn.example.com/news/2/a_xs.jpg", _processor.GetThumbnailUrl("http://cdn.example.com/news/2/a.jpg?v=3", PortalConstants.ThumbnailProfileXs));
-			Assert.Throws<UriFormatException>(() => _processor.GetThumbnailUrl("news/2/a.jpg", PortalConstants.ThumbnailProfileXs));
+			Assert.Equal("http://cdn.example.com/news/2/a_xs.jpg", Processor.GetThumbnailUrl("http://cdn.example.com/news/2/a.jpg?v=3", PortalConstants.ThumbnailProfileXs));
+			Assert.Throws<UriFormatException>(() => Processor.GetThumbnailUrl("news/2/a.jpg", PortalConstants.ThumbnailProfileXs));
 		}
 
 		[Fact]
 		public void ThumbnailPathIsTheFolderOfTheAddressPath()
 		{
-			Assert.Equal("/news/2", _processor.BuildThumbnailPath("http://cdn.example.com/news/2/a.jpg?v=3#top"));
+			Assert.Equal("/news/2", Processor.BuildThumbnailPath("http://cdn.example.com/news/2/a.jpg?v=3#top"));
 		}
 	}
 }
